@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using UnityEngine.UI;
 
 public class BathroomScene : MonoBehaviour {
 	private List<GameObject> arrayOfWeb = new List<GameObject>();

@@ -42,7 +42,7 @@ public class BedroomScene : MonoBehaviour
           // Forces a 3:2 view whatever the screen shape, because the hint, slot and slide-in
           // positions below are fixed world coordinates.
           Camera.main.aspect = 1.5f;
-          DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.BOTTOM);
+          DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.Bottom);
           // The counts must match the scene: each GameObject.Find result goes into a list
           // unchecked. A missing "web3", "mudOnLand5", "ITT3" or "PI13" leaves a null entry, and
           // the later loops will fail on it.

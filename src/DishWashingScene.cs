@@ -57,7 +57,7 @@ public class DishWashingScene : MonoBehaviour
         // Fixes the camera to a 3:2 ratio so the hard-coded world positions used below line up on
         // every screen.
         Camera.main.aspect = 1.5f;
-        DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.postionBottom);
+        DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.Bottom);
         // Finds item1 to item6. A missing name gives null here and fails at the tween call, so all
         // six must exist in the scene.
         for (int i = 0; i < 6; i++)

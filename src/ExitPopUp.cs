@@ -1,6 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Attach to a main-menu object; the four GameObject fields must be assigned in the Inspector or
@@ -48,6 +48,13 @@ public class ExitPopUp: MonoBehaviour
         playOfMainPage.SetActive(true);
         rateOfMainPage.SetActive(true);
         moreFunOfMainPage.SetActive(true);
+    }
+
+    public void playButton()
+    {
+        GameObject.Find("ButtonClick").GetComponent<AudioSource>().Play();
+        LoadingScene.SceneNumber = 1;
+        SceneManager.LoadScene("LoadingScene");
     }
 
     public void rateButton()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 
@@ -56,7 +55,7 @@ public class GardenCleanUpScene : MonoBehaviour
 	{		
 		// Forces a 3:2 view so the hard-coded world positions below line up on every screen shape.
 		Camera.main.aspect = 3f / 2f;
-		DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.topcenter);
+		DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.Top);
 		// Scene objects are looked up by name, so the names mudOnLand1..4, ITT1..8 and
 		// FencePart1..11 must exist in the scene or the later loops fail.
 		for (int i = 0; i < 4; i++) {

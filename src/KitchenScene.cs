@@ -24,7 +24,7 @@ public class KitchenScene : MonoBehaviour {
 		// Fixes the camera to a 3:2 width-to-height ratio so the hard-coded world positions used
 		// throughout this class land in the same place on every screen.
 		Camera.main.aspect = 1.5f;         
-		DorbeVan.ShowAddBanner (DorbeVan.TeldetixAdPostion.BottomCenter);
+		DorbeVan.ShowAddBanner (DorbeVan.TeldetixAdPostion.Bottom);
 
 		// The scene objects are looked up by name with a 1-based suffix, so "mudOnLand1" to
 		// "mudOnLand10" must all exist. A missing one adds null here and fails later when it is

@@ -141,11 +141,11 @@ public class ReceptionScene : MonoBehaviour
 		// Only raises the saved step, never lowers it. A player who has already gone further keeps
 		// their progress.
 		if((int)SelectionScene.level <2){
-			SelectionScene.level=SelectionScene.StepNo.stepTwo;
+			SelectionScene.level=2;
 		}
 		// The loading scene reads SceneNumber to know which scene to open next, so it must be set
 		// before LoadScene.
-		LoadingScene.SceneNumber = (int)LoadingScene.SceneNo.LaundryScene;
+		LoadingScene.SceneNumber = 1;
 		SceneManager.LoadScene ("LoadingScene");
 	}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class SelectionScene : MonoBehaviour {
 
