@@ -26,6 +26,32 @@ static class World
 		return gameObject;
 	}
 
+	/// <summary>
+	/// prefix1 to prefixN in a row, dx apart.
+	/// </summary>
+	public static void Row (string prefix, int count, float x, float dx, float y, string tag = "Untagged")
+	{
+		for (int i = 0; i < count; i++)
+			Put (prefix + (i + 1), x + dx * i, y, tag);
+	}
+
+	public static void Gone (string prefix, int count)
+	{
+		for (int i = 1; i <= count; i++)
+			Assert.Null (GameObject.Find (prefix + i));
+	}
+
+	public static void Faded (string prefix, int count)
+	{
+		for (int i = 1; i <= count; i++)
+			Assert.True (Alpha (prefix + i) <= 0, prefix + i);
+	}
+
+	public static void Hide (string name)
+	{
+		GameObject.Find (name).GetComponent<SpriteRenderer> ().enabled = false;
+	}
+
 	public static Vector3 At (string name)
 	{
 		return GameObject.Find (name).transform.position;
@@ -34,6 +60,11 @@ static class World
 	public static bool Shown (string name)
 	{
 		return GameObject.Find (name).GetComponent<SpriteRenderer> ().enabled;
+	}
+
+	public static float Turned (string name)
+	{
+		return GameObject.Find (name).transform.rotation.eulerAngles.z;
 	}
 
 	public static float Alpha (string name)
