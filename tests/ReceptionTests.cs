@@ -90,6 +90,15 @@ public class ReceptionTests
 	}
 
 	[Fact]
+	public void ToolsWaitForTheirStage ()
+	{
+		SetUp ();
+		World.Rub ("wacum", 2, -2, -5);
+		Assert.Equal (1, World.Alpha ("mudOnLand1"));
+		World.Near (9, -1, World.At ("wacum"));
+	}
+
+	[Fact]
 	public void ItemReleasedShortGoesBackAndCanBePickedAgain ()
 	{
 		SetUp ();
