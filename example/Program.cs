@@ -31,7 +31,8 @@ static class Program
 			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 				Console.WriteLine (Usage);
 			}
-			if (menu != null && menu == before && menu.ExitPopBg.activeSelf != popupShown) {
+			// Only the back key and the buttons open or close the popup.
+			if (menu != null && menu == before && (words [0] == "back" || words [0] == "button") && menu.ExitPopBg.activeSelf != popupShown) {
 				popupShown = !popupShown;
 				Console.WriteLine (popupShown ? "popup: open" : "popup: closed");
 			}
@@ -40,16 +41,16 @@ static class Program
 
 	static void Play (string[] words)
 	{
-		float[] n = Array.ConvertAll (words, word => float.TryParse (word, NumberStyles.Float, CultureInfo.InvariantCulture, out float value) ? value : float.NaN);
+		Func<int, float> n = i => float.Parse (words [i], CultureInfo.InvariantCulture);
 		switch (words [0]) {
 		case "tap":
-			Host.Tap (n [1], n [2]);
+			Host.Tap (n (1), n (2));
 			break;
 		case "drag":
-			Host.Drag (n [1], n [2], n [3], n [4], n.Length > 5 ? n [5] : 1);
+			Host.Drag (n (1), n (2), n (3), n (4), words.Length > 5 ? n (5) : 1);
 			break;
 		case "wait":
-			Host.Run (n [1]);
+			Host.Run (n (1));
 			break;
 		case "back":
 			Host.Back ();

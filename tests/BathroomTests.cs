@@ -20,12 +20,8 @@ public class BathroomTests
 		World.Put ("wacum", 9, -1);
 		World.Put ("brushForDust", 9, 0);
 		World.Put ("brush", 9, 1);
-		World.Put ("nextButton", 0, -7);
 		GameObject.Find ("showerPS").GetComponent<ParticleSystem> ().Play ();
-		new GameObject ("BathroomScene").AddComponent<BathroomScene> ();
-		Host.Frame ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
+		World.Open<BathroomScene> ();
 
 		Host.Tap (-8, -3);
 		Assert.Equal (32.911f, World.Turned ("PI1"), 2);
@@ -53,11 +49,7 @@ public class BathroomTests
 		World.Rub ("brush", 1.2f, -3, 7, -1, 7, 1, 7, 3, 7);
 		World.Faded ("web", 4);
 		Host.Run (2.2f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (6, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (6);
 	}
 }

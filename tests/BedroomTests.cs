@@ -11,30 +11,18 @@ public class BedroomTests
 	[Fact]
 	public void PlaysThroughToNextButton ()
 	{
-		World.Row ("ITT", 3, -6, 1.5f, 3, "itemToTrash");
+		World.Bin (3);
 		World.Row ("PI", 13, -9, 1.5f, -3, "placingItem");
 		World.Row ("mudOnLand", 5, -4, 2, -5);
 		World.Row ("web", 3, -3, 3, 7);
 		int[] dragged = { 1, 2, 3, 4, 5, 6, 7, 8, 12, 13 };
 		for (int i = 0; i < dragged.Length; i++)
 			World.Put ("PIC" + dragged [i], -7 + 1.5f * i, 5);
-		World.Put ("dustbin", 5, -2);
-		World.Put ("hand", 5, -1.09f);
 		World.Put ("wacum", 9, -1);
 		World.Put ("brush", 9, 1);
-		World.Put ("nextButton", 0, -7);
-		new GameObject ("BedroomScene").AddComponent<BedroomScene> ();
-		Host.Frame ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
+		World.Open<BedroomScene> ();
 
-		for (int i = 0; i < 3; i++) {
-			Host.Drag (-6 + 1.5f * i, 3, 5, -2);
-			Host.Run (1.1f);
-		}
-		World.Gone ("ITT", 3);
-		Host.Run (2.1f);
-		Assert.Null (GameObject.Find ("dustbin"));
+		World.Trash (3);
 
 		for (int i = 0; i < dragged.Length; i++)
 			Host.Drag (-9 + 1.5f * (dragged [i] - 1), -3, -7 + 1.5f * i, 5);
@@ -57,11 +45,7 @@ public class BedroomTests
 		World.Rub ("brush", 1.2f, -3, 7, 0, 7, 3, 7);
 		World.Faded ("web", 3);
 		Host.Run (2.2f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (3, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (3);
 	}
 }

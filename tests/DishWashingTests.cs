@@ -29,12 +29,8 @@ public class DishWashingTests
 		World.Put ("basket", -6, -4);
 		World.Put ("brushForDust", 9, 0);
 		World.Put ("wallCleaner", 9, 1);
-		World.Put ("nextButton", 0, -7);
 		World.Hide ("dishWashDrop");
-		new GameObject ("DishWashingScene").AddComponent<DishWashingScene> ();
-		Host.Frame ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
+		World.Open<DishWashingScene> ();
 
 		for (int i = 0; i < 5; i++)
 			Host.Drag (-6 + 1.5f * i, 3, 0, -2);
@@ -88,11 +84,7 @@ public class DishWashingTests
 		World.Rub ("wallCleaner", 1.2f, -2, 7, 0, 7, 2, 7);
 		World.Faded ("brick_crack", 3);
 		Host.Run (2.2f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (5, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (5);
 	}
 }

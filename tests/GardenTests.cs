@@ -13,27 +13,15 @@ public class GardenTests
 	{
 		// Where parts 1 to 10 snap, along the bottom of the fence.
 		float[] slot = { -4.36f, -3.41f, -2.42f, -1.47f, -0.4f, 0.59f, 1.59f, 2.59f, 3.58f, 4.48f };
-		World.Row ("ITT", 8, -6, 1.5f, 3, "itemToTrash");
+		World.Bin (8);
 		World.Row ("mudOnLand", 4, -3, 2, -5);
 		World.Row ("FencePart", 11, 12, 0, 6, "placingItem");
 		World.Row ("FenceCollider", 11, -7, 1.3f, 3);
-		World.Put ("dustbin", 5, -2);
-		World.Put ("hand", 5, -1.09f);
 		World.Put ("wacum", 9, -1);
-		World.Put ("nextButton", 0, -7);
-		GardenCleanUpScene garden = new GameObject ("GardenCleanUpScene").AddComponent<GardenCleanUpScene> ();
+		GardenCleanUpScene garden = World.Open<GardenCleanUpScene> ();
 		garden.nailComplete = new Sprite ();
-		Host.Frame ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
 
-		for (int i = 0; i < 8; i++) {
-			Host.Drag (-6 + 1.5f * i, 3, 5, -2);
-			Host.Run (1.1f);
-		}
-		World.Gone ("ITT", 8);
-		Host.Run (2.1f);
-		Assert.Null (GameObject.Find ("dustbin"));
+		World.Trash (8);
 		World.Near (4.01f, -1, World.At ("wacum"));
 
 		World.Rub ("wacum", 2, -3, -5, -1, -5, 1, -5, 3, -5);
@@ -57,11 +45,7 @@ public class GardenTests
 		}
 		Assert.False (World.Shown ("nextButton"));
 		Host.Run (1.1f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (6, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (6);
 	}
 }

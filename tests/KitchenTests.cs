@@ -11,28 +11,16 @@ public class KitchenTests
 	[Fact]
 	public void PlaysThroughToNextButton ()
 	{
-		World.Row ("ITT", 8, -6, 1.5f, 3, "itemToTrash");
+		World.Bin (8);
 		World.Row ("PI", 10, -8, 1.5f, -3, "placingItem");
 		World.Row ("PIC", 10, -7, 1.5f, 5);
 		World.Row ("mudOnLand", 10, -9, 2, -5);
 		World.Row ("dirt", 3, -2, 2, 6);
-		World.Put ("dustbin", 5, -2);
-		World.Put ("hand", 5, -1.09f);
 		World.Put ("wacum", 9, -1);
 		World.Put ("brushForDust", 9, 0);
-		World.Put ("nextButton", 0, -7);
-		new GameObject ("KitchenScene").AddComponent<KitchenScene> ();
-		Host.Frame ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
+		World.Open<KitchenScene> ();
 
-		for (int i = 0; i < 8; i++) {
-			Host.Drag (-6 + 1.5f * i, 3, 5, -2);
-			Host.Run (1.1f);
-		}
-		World.Gone ("ITT", 8);
-		Host.Run (2.1f);
-		Assert.Null (GameObject.Find ("dustbin"));
+		World.Trash (8);
 
 		for (int i = 0; i < 10; i++)
 			Host.Drag (-8 + 1.5f * i, -3, -7 + 1.5f * i, 5);
@@ -50,11 +38,7 @@ public class KitchenTests
 		World.Rub ("brushForDust", 2, -2, 6, 0, 6, 2, 6);
 		World.Faded ("dirt", 3);
 		Host.Run (2.2f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (4, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (4);
 	}
 }

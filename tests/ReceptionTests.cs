@@ -10,7 +10,7 @@ public class ReceptionTests
 
 	static void SetUp ()
 	{
-		World.Row ("ITT", 6, -6, 1.5f, 3, "itemToTrash");
+		World.Bin (6);
 		World.Row ("PI", 12, -8, 1.5f, -3, "placingItem");
 		World.Row ("mudOnLand", 3, -2, 2, -5);
 		World.Row ("dust", 5, -4, 2, 6);
@@ -18,16 +18,12 @@ public class ReceptionTests
 		string[] targets = { "PIC1", "PIC2", "PIC3", "PIC4", "pen_box", "PIC8", "PIC9", "PIC12" };
 		for (int i = 0; i < targets.Length; i++)
 			World.Put (targets [i], -6 + 1.5f * i, 5);
-		World.Put ("dustbin", 5, -2);
-		World.Put ("hand", 5, -1.09f);
 		World.Put ("wacum", 9, -1);
 		World.Put ("brushForDust", 9, 0);
 		World.Put ("brush", 9, 1);
-		World.Put ("nextButton", 0, -7);
 		World.Hide ("calender1_orignial");
 		World.Hide ("receiverOnTelephone");
-		new GameObject ("ReceptionScene").AddComponent<ReceptionScene> ();
-		Host.Frame ();
+		World.Open<ReceptionScene> ();
 	}
 
 	[Theory]
@@ -37,16 +33,8 @@ public class ReceptionTests
 	{
 		SelectionScene.level = level;
 		SetUp ();
-		Assert.False (World.Shown ("hand"));
-		Assert.False (World.Shown ("nextButton"));
 
-		for (int i = 0; i < 6; i++) {
-			Host.Drag (-6 + 1.5f * i, 3, 5, -2);
-			Host.Run (1.1f);
-		}
-		World.Gone ("ITT", 6);
-		Host.Run (2.1f);
-		Assert.Null (GameObject.Find ("dustbin"));
+		World.Trash (6);
 
 		// PI1 to PI4 to PIC1 to PIC4, PI5 and PI6 to the pen box, PI8, PI9 and PI12 to theirs.
 		int[] dragged = { 1, 2, 3, 4, 5, 6, 8, 9, 12 };
@@ -81,12 +69,8 @@ public class ReceptionTests
 		World.Faded ("web", 3);
 		Assert.False (World.Shown ("nextButton"));
 		Host.Run (2.2f);
-		Assert.True (World.Shown ("nextButton"));
 
-		Host.Tap (0, -7);
-		Assert.Equal (reached, SelectionScene.level);
-		Assert.Equal (1, LoadingScene.SceneNumber);
-		Assert.Equal ("LoadingScene", Host.AskedScene);
+		World.Next (reached);
 	}
 
 	[Fact]

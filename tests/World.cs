@@ -79,6 +79,56 @@ static class World
 	}
 
 	/// <summary>
+	/// Adds the room's script, its next button at (0, -7), and runs its first frame: the hint hand
+	/// and the next button start hidden.
+	/// </summary>
+	public static T Open<T> () where T : MonoBehaviour, new()
+	{
+		Put ("nextButton", 0, -7);
+		T room = new GameObject (typeof (T).Name).AddComponent<T> ();
+		Host.Frame ();
+		Assert.False (Shown ("hand"));
+		Assert.False (Shown ("nextButton"));
+		return room;
+	}
+
+	/// <summary>
+	/// The trash ITT1 to ITTn in a row at y 3, the bin at (5, -2) and the hint hand beside it.
+	/// </summary>
+	public static void Bin (int count)
+	{
+		Row ("ITT", count, -6, 1.5f, 3, "itemToTrash");
+		Put ("dustbin", 5, -2);
+		Put ("hand", 5, -1.09f);
+	}
+
+	/// <summary>
+	/// The trash stage: each piece dragged onto the bin, where it lands and goes; then the bin goes.
+	/// </summary>
+	public static void Trash (int count)
+	{
+		for (int i = 0; i < count; i++) {
+			Host.Drag (-6 + 1.5f * i, 3, 5, -2);
+			Host.Run (1.1f);
+		}
+		Gone ("ITT", count);
+		Host.Run (2.1f);
+		Assert.Null (GameObject.Find ("dustbin"));
+	}
+
+	/// <summary>
+	/// A tap on the shown next button goes back to the selection through the loading screen.
+	/// </summary>
+	public static void Next (int level)
+	{
+		Assert.True (Shown ("nextButton"));
+		Host.Tap (0, -7);
+		Assert.Equal (level, SelectionScene.level);
+		Assert.Equal (1, LoadingScene.SceneNumber);
+		Assert.Equal ("LoadingScene", Host.AskedScene);
+	}
+
+	/// <summary>
 	/// Presses on a tool, holds it over each spot in turn for the given seconds, then lets go.
 	/// </summary>
 	public static void Rub (string tool, float seconds, params float[] spots)

@@ -110,24 +110,28 @@ namespace DG.Tweening
 			return new Tween (target, duration, t => target.position = Lerp (from, endValue, t));
 		}
 
+		static Vector3 WithX (Vector3 position, float x)
+		{
+			position.x = x;
+			return position;
+		}
+
+		static Vector3 WithY (Vector3 position, float y)
+		{
+			position.y = y;
+			return position;
+		}
+
 		public static Tween DOMoveX (this Transform target, float endValue, float duration)
 		{
 			float from = target.position.x;
-			return new Tween (target, duration, t => {
-				Vector3 position = target.position;
-				position.x = from + (endValue - from) * t;
-				target.position = position;
-			});
+			return new Tween (target, duration, t => target.position = WithX (target.position, from + (endValue - from) * t));
 		}
 
 		public static Tween DOMoveY (this Transform target, float endValue, float duration)
 		{
 			float from = target.position.y;
-			return new Tween (target, duration, t => {
-				Vector3 position = target.position;
-				position.y = from + (endValue - from) * t;
-				target.position = position;
-			});
+			return new Tween (target, duration, t => target.position = WithY (target.position, from + (endValue - from) * t));
 		}
 
 		public static Tween DOLocalMove (this Transform target, Vector3 endValue, float duration)
@@ -139,11 +143,7 @@ namespace DG.Tweening
 		public static Tween DOLocalMoveX (this Transform target, float endValue, float duration)
 		{
 			float from = target.localPosition.x;
-			return new Tween (target, duration, t => {
-				Vector3 position = target.localPosition;
-				position.x = from + (endValue - from) * t;
-				target.localPosition = position;
-			});
+			return new Tween (target, duration, t => target.localPosition = WithX (target.localPosition, from + (endValue - from) * t));
 		}
 
 		/// <summary>
