@@ -63,14 +63,17 @@ public class DishWashingTests
 		Assert.False (GameObject.Find ("showerPS").GetComponent<ParticleSystem> ().isPlaying);
 		Assert.Equal (0, World.Alpha ("bubbles (0)"), 2);
 
-		// At the sink the dishes overlap: each press picks one of those still out.
+		// At the sink the dishes overlap: each press picks one of those still out of the basket.
 		for (int n = 0; n < 6; n++) {
-			GameObject dish = GameObject.Find ("item" + (n + 1));
-			for (int i = 1; dish.transform.parent != null; i++)
-				dish = GameObject.Find ("item" + i);
-			Host.Drag (dish.transform.position.x, dish.transform.position.y, -6, -4);
+			int i = 1;
+			while (GameObject.Find ("item" + i).transform.parent != null)
+				i++;
+			Vector3 dish = World.At ("item" + i);
+			Host.Drag (dish.x, dish.y, -6, -4);
 			Host.Run (1.1f);
 		}
+		for (int i = 1; i <= 6; i++)
+			Assert.Same (GameObject.Find ("basket").transform, GameObject.Find ("item" + i).transform.parent);
 		Host.Run (1);
 		World.Near (-6.61f, -4, World.At ("basket"));
 		World.Near (-2.83f - 0.61f, -1.91f, World.At ("item1"));
