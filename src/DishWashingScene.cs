@@ -510,9 +510,7 @@ public class DishWashingScene : MonoBehaviour
                                         // them runs.
                                         if (arrayOfWaterDrops.Count == 0 && arrayOfBubbles.Count == 0)
                                         {
-                                            // isDrag stays true during this 1-second move.
-                                            // Releasing early makes onTouchEnded snap the sponge
-                                            // back and clear its state before Destroy runs here.
+                                            isDrag = false;
                                             selectedItem.transform.DOMove(new Vector3(3.5f, -2.36f, -0.0357374f), 1f).OnComplete(() =>
                                             {
                                                 Destroy(selectedItem);
@@ -562,6 +560,7 @@ public class DishWashingScene : MonoBehaviour
                                     {
                                         // This completion path has no "Gud" move or burst; the
                                         // drop path above does.
+                                        isDrag = false;
                                         selectedItem.transform.DOMove(new Vector3(3.5f, -2.36f, -0.0357374f), 1f).OnComplete(() =>
                                         {
                                             Destroy(selectedItem);

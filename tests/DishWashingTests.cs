@@ -47,7 +47,9 @@ public class DishWashingTests
 		Assert.Null (GameObject.Find ("Dish-Wash"));
 		Assert.True (World.Alpha ("diosh_wash_drop (0)") >= 1);
 
-		World.Rub ("tool1", 2.2f, -5, -6, -3, -6, -1, -6, 1, -6, 3, -6, 5, -6);
+		// Let go as soon as the last spot is clean, while the sponge leaves.
+		World.Rub ("tool1", 0.9f, -5, -6, -3, -6, -1, -6, 1, -6, 3, -6, 5, -6);
+		Host.Run (1.1f);
 		Assert.True (World.Alpha ("bubbles (5)") >= 1);
 		Assert.True (World.Alpha ("diosh_wash_drop (4)") <= 0);
 		Assert.Null (GameObject.Find ("tool1"));
