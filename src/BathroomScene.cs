@@ -191,6 +191,7 @@ public class BathroomScene : MonoBehaviour {
 			} else if (showerDone && arrayOfDirtOnLand.Count != 0) {
 				if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("wacum");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;
@@ -200,6 +201,7 @@ public class BathroomScene : MonoBehaviour {
 			} else if (arrayOfDirtOnLand.Count == 0 && arrayOfDirt.Count != 0) {
 				if (GameObject.Find ("brushForDust").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("brushForDust");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;
@@ -212,6 +214,7 @@ public class BathroomScene : MonoBehaviour {
 			} else if (arrayOfDirt.Count == 0 && arrayOfWeb.Count != 0) {
 				if (GameObject.Find ("brush").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("brush");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;

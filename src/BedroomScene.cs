@@ -267,6 +267,7 @@ public class BedroomScene : MonoBehaviour
                     if (GameObject.Find("wacum").GetComponent<SpriteRenderer>().bounds.Contains(location))
                     {
                          selectedItem = GameObject.Find("wacum");
+                         selectedItem.transform.DOKill(true);
                          isDrag = true;
                          stop = true;
                          savedPosition = selectedItem.transform.position;
@@ -279,6 +280,7 @@ public class BedroomScene : MonoBehaviour
                     if (GameObject.Find("brush").GetComponent<SpriteRenderer>().bounds.Contains(location))
                     {
                          selectedItem = GameObject.Find("brush");
+                         selectedItem.transform.DOKill(true);
                          isDrag = true;
                          stop = true;
                          savedPosition = selectedItem.transform.position;
@@ -676,7 +678,7 @@ public class BedroomScene : MonoBehaviour
           {
                Debug.Log("All Things are Placed");
                // Slides the vacuum into view. Grabbing it works by its sprite bounds, so it can
-               // already be picked up before this slide has finished.
+               // already be picked up before this slide has finished; picking it ends the slide.
                GameObject.Find("wacum").transform.DOMoveX(3.17f, 1);
                allItemPlaced = true;
                GameObject.Find("CleanTheMudFromTheFloor").GetComponent<AudioSource>().Play();

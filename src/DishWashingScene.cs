@@ -389,6 +389,7 @@ public class DishWashingScene : MonoBehaviour
                 if (GameObject.Find("brushForDust").GetComponent<SpriteRenderer>().bounds.Contains(location))
                 {
                     selectedItem = GameObject.Find("brushForDust");
+                    selectedItem.transform.DOKill(true);
                     isDrag = true;
                     stop = true;
                     savedPosition = selectedItem.transform.position;
@@ -401,6 +402,7 @@ public class DishWashingScene : MonoBehaviour
                 if (GameObject.Find("wallCleaner").GetComponent<SpriteRenderer>().bounds.Contains(location))
                 {
                     selectedItem = GameObject.Find("wallCleaner");
+                    selectedItem.transform.DOKill(true);
                     isDrag = true;
                     stop = true;
                     savedPosition = selectedItem.transform.position;

@@ -175,6 +175,7 @@ public class GardenCleanUpScene : MonoBehaviour
 				// check in onTouchMoved uses its box collider.
 				if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("wacum");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;
@@ -193,6 +194,7 @@ public class GardenCleanUpScene : MonoBehaviour
 					if (item.GetComponent<BoxCollider2D> ().bounds.Contains (location)) {
 						
 						selectedItem = item;
+						selectedItem.transform.DOKill (true);
 						isDrag = true;
 						stop = true;
 						savedPosition = selectedItem.transform.position;
@@ -823,8 +825,8 @@ public class GardenCleanUpScene : MonoBehaviour
 						isDrag = false;
 
 						indicator.GetComponent<SpriteRenderer> ().enabled = false;
-						// Kills the slide-in tween so it cannot keep moving the part after it has
-						// been snapped into its slot.
+						// Kills any tween left on the part so nothing moves it after it has been
+						// snapped into its slot.
 						selectedItem.transform.DOKill (false);
 
 						// Snaps the part to its slot in local coordinates, and the next line

@@ -196,6 +196,7 @@ public class KitchenScene : MonoBehaviour {
 				// used later to detect the mud under it.
 				if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("wacum");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;
@@ -205,6 +206,7 @@ public class KitchenScene : MonoBehaviour {
 			}else if(arrayOfDirtOnLand.Count == 0 && arrayOfDirt.Count != 0){
 				if (GameObject.Find ("brushForDust").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 					selectedItem = GameObject.Find ("brushForDust");
+					selectedItem.transform.DOKill (true);
 					isDrag = true;
 					stop = true;
 					savedPosition = selectedItem.transform.position;

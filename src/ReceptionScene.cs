@@ -295,6 +295,7 @@ public class ReceptionScene : MonoBehaviour
 								// unlike the items in the earlier stages.
 								if (GameObject.Find ("wacum").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 										selectedItem = GameObject.Find ("wacum");
+										selectedItem.transform.DOKill (true);
 										isDrag = true;
 										stop = true;
 										savedPosition = selectedItem.transform.position;
@@ -307,6 +308,7 @@ public class ReceptionScene : MonoBehaviour
 						else if (arrayOfDirtOnLand.Count == 0 && arrayOfDust.Count != 0) {
 								if (GameObject.Find ("brushForDust").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 										selectedItem = GameObject.Find ("brushForDust");
+										selectedItem.transform.DOKill (true);
 										isDrag = true;
 										stop = true;
 										savedPosition = selectedItem.transform.position;
@@ -319,6 +321,7 @@ public class ReceptionScene : MonoBehaviour
 						else if (arrayOfDust.Count == 0 && arrayOfWeb.Count != 0) {
 								if (GameObject.Find ("brush").GetComponent<SpriteRenderer> ().bounds.Contains (location)) {
 										selectedItem = GameObject.Find ("brush");
+										selectedItem.transform.DOKill (true);
 										isDrag = true;
 										stop = true;
 										savedPosition = selectedItem.transform.position;
@@ -726,7 +729,7 @@ public class ReceptionScene : MonoBehaviour
 				} else if (arrayOfPlacingItems.Count == 0 && !allItemPlaced) {
 						Debug.Log ("All Things are Placed");
 						// Slides the vacuum into view to start the mud stage. Until it arrives it
-						// can only be picked where it currently is.
+						// can only be picked where it currently is, and picking it ends the slide.
 						GameObject.Find ("wacum").transform.DOMoveX (3.17f, 1f);
 						allItemPlaced = true;
 						GameObject.Find ("CleanTheMudFromTheFloor").GetComponent<AudioSource> ().Play ();
