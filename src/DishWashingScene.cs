@@ -592,6 +592,7 @@ public class DishWashingScene : MonoBehaviour
                     if (selectedItem.GetComponent<SpriteRenderer>().bounds.Contains(GameObject.Find("basket").transform.position) || selectedItem.GetComponent<SpriteRenderer>().bounds.Contains(indicator.transform.position))
                     {
                         isDrag = false;
+                        selectedItem.transform.DOPause();
                         indicator.GetComponent<SpriteRenderer>().enabled = false;
                         selectedItem.GetComponent<SpriteRenderer>().sortingOrder = 2;
                         // The dish is parented to the basket so it moves along when the basket
