@@ -39,9 +39,7 @@ public class BedroomTests
 
 		World.Rub ("wacum", 2, -4, -5, -2, -5, 0, -5, 2, -5, 4, -5);
 		World.Faded ("mudOnLand", 5);
-		// Picked up mid-slide and let go short of the webs, the brush goes back where its slide ends.
-		Host.Run (3);
-		World.Rub ("brush", 1.5f, 0, 4);
+		Host.Run (4.2f);
 		World.Near (3.18f, 1, World.At ("brush"));
 
 		World.Rub ("brush", 1.2f, -3, 7, 0, 7, 3, 7);

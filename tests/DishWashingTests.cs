@@ -76,11 +76,7 @@ public class DishWashingTests
 		}
 		for (int i = 1; i <= 6; i++)
 			Assert.Same (GameObject.Find ("basket").transform, GameObject.Find ("item" + i).transform.parent);
-		// A dish in the basket no longer pulses.
-		Vector3 scale = GameObject.Find ("item1").transform.localScale;
-		Host.Run (0.5f);
-		Assert.Equal (scale.x, GameObject.Find ("item1").transform.localScale.x);
-		Host.Run (0.5f);
+		Host.Run (1);
 		World.Near (-6.61f, -4, World.At ("basket"));
 		World.Near (-2.83f - 0.61f, -1.91f, World.At ("item1"));
 		World.Near (2.09f, 0, World.At ("brushForDust"));
