@@ -16,11 +16,11 @@ public class DishWashingScene : MonoBehaviour
     /// Stage flags only ever go from false to true; clearing one would reopen a stage whose objects
     /// may already be destroyed.
     /// </summary>
-    bool locanDone = false;
+    bool detergentDone = false;
     bool soapDone = false;
     bool waterDone = false;
     bool waterStop = false;
-    bool freegClose = false;
+    bool fridgeClosed = false;
     /// <summary>
     /// Dishes still inside the fridge. An item leaves this list when dropped at the sink and moves
     /// to arrayOfPlacingItems.
@@ -225,13 +225,13 @@ public class DishWashingScene : MonoBehaviour
                     }
                 }
             }
-            else if (arrayOfItems.Count == 0 && !freegClose)
+            else if (arrayOfItems.Count == 0 && !fridgeClosed)
             {
                 if (GameObject.Find("fridge_open_door").GetComponent<SpriteRenderer>().bounds.Contains(location) || GameObject.Find("fridge_open").GetComponent<SpriteRenderer>().bounds.Contains(location))
                 {
                     GameObject.Find("fridge_open_door").GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("fridge_open").GetComponent<SpriteRenderer>().enabled = false;
-                    freegClose = true;
+                    fridgeClosed = true;
                     // "Gud" is one shared particle burst that is moved to each success point
                     // before it plays.
                     GameObject.Find("Gud").transform.position = GameObject.Find("fridge_open").transform.position;
@@ -241,7 +241,7 @@ public class DishWashingScene : MonoBehaviour
                     GameObject.Find("clickOnDishWasher").GetComponent<AudioSource>().Play();
                 }
             }
-            else if (freegClose && !locanDone)
+            else if (fridgeClosed && !detergentDone)
             {
                 if (GameObject.Find("Dish-Wash").GetComponent<SpriteRenderer>().bounds.Contains(location))
                 {
@@ -267,10 +267,10 @@ public class DishWashingScene : MonoBehaviour
                                     arrayOfWaterDrops[i].GetComponent<SpriteRenderer>().color = new Color(arrayOfWaterDrops[i].GetComponent<SpriteRenderer>().color.r, arrayOfWaterDrops[i].GetComponent<SpriteRenderer>().color.g, arrayOfWaterDrops[i].GetComponent<SpriteRenderer>().color.b, arrayOfWaterDrops[i].GetComponent<SpriteRenderer>().color.a + 0.01f);
                                 }
                             }
-                            // Clearing stop and setting locanDone in the same callback hands input
-                            // to the sponge stage.
+                            // Clearing stop and setting detergentDone in the same callback hands
+                            // input to the sponge stage.
                             stop = false;
-                            locanDone = true;
+                            detergentDone = true;
                             // The detergent object is destroyed here; nothing after this point may
                             // look it up by name.
                             Destroy(GameObject.Find("Dish-Wash"));
@@ -283,7 +283,7 @@ public class DishWashingScene : MonoBehaviour
                     });
                 }
             }
-            else if (locanDone && !soapDone)
+            else if (detergentDone && !soapDone)
             {
                 if (GameObject.Find("tool1").GetComponent<SpriteRenderer>().bounds.Contains(location))
                 {
