@@ -140,7 +140,7 @@ public class ReceptionScene : MonoBehaviour
 	{
 		// Only raises the saved step, never lowers it. A player who has already gone further keeps
 		// their progress.
-		if((int)SelectionScene.level <2){
+		if(SelectionScene.level <2){
 			SelectionScene.level=2;
 		}
 		// The loading scene reads SceneNumber to know which scene to open next, so it must be set
